@@ -44,6 +44,8 @@ public class UIController : MonoBehaviour
 
 	private void UnlockStars()
 	{
+		for (int i = 0; i < uiStars.Length; i++)
+			uiStars[i].sprite = uiUnlockedStar;
 	}
 
 	public virtual void OnApplicationQuit()

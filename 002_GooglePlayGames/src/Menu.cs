@@ -376,6 +376,11 @@ public class Menu : MonoBehaviour {
 			ship.OnReset ();
 		}
 
+		if (shipDamageController != null) {
+			shipDamageController.OnReset ();
+		}
+		ScoreManager.instance.ResetScore ();
+
 		CacheManager.ResetCaches ();
 
 		if (difficultyController != null) {
@@ -480,6 +485,11 @@ public class Menu : MonoBehaviour {
 		if (ship != null) {
 			ship.OnReset ();
 		}
+
+		if (difficultyController != null) {
+			difficultyController.OnReset ();
+		}
+		ScoreManager.instance.ResetScore ();
 
 		Game.SetGameState (GameState.Play);
 

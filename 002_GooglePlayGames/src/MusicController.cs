@@ -22,10 +22,16 @@ public class MusicController : MonoBehaviour
 
     public void StartInGameMusic()
     {
+        if (firstTimeActivation)
+        {
+            firstTimeActivation = false;
+            StartCoroutine(ActivateInGameMusic());
+        }
     }
 
     public void PlayGetReady()
     {
+        getReady.Play();
     }
 
     private IEnumerator Fade(AudioSource source, float from, float to, float duration)

@@ -181,6 +181,7 @@ public class ShipController : MonoBehaviour {
 			engineSource.Stop ();
 		}
 
+		UIController.UICrashVisible (true);
 		TheGPSController.IncrementAchievement ("Crash Test Dummy", 1);
 		// FindWithTag returns null if no object is tagged "Menu", and then GetComponent throws.
 		Menu menu = GameObject.FindWithTag ("Menu").GetComponent<Menu> ();
@@ -222,6 +223,7 @@ public class ShipController : MonoBehaviour {
 
 		ShowShip ();
 		shipFxController.Reset ();
+		UIController.UICrashVisible (false);
 
 		if (explosionFx != null) {
 			explosionFx.SetActive (false);

@@ -57,10 +57,10 @@ public class ShipDamageController : MonoBehaviour {
 		CheckLeftSide ();
 		CheckRightSide ();
 
-		// shipWrecked is never set to true, so this block runs again on every hit once a side
-		// reaches 6 or more.
+		// The ship is wrecked once a round, when a side first reaches 6.
 		if (!shipWrecked) {
 			if (leftDmg >= SHIP_WRECKED_BREAK_AMOUNT || rightDmg >= SHIP_WRECKED_BREAK_AMOUNT) {
+				shipWrecked = true;
 				top.SetActive (false);
 				topFX.SetActive (true);
 				cockpit.SetActive (false);
@@ -115,7 +115,7 @@ public class ShipDamageController : MonoBehaviour {
 		cockpit.SetActive (true);
 		front.SetActive (true);
 
-		// shipWrecked is not reset here, although it never changes from false.
+		shipWrecked = false;
 		leftDmg = 0;
 		rightDmg = 0;
 
