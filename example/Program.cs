@@ -105,7 +105,7 @@ public sealed class Session
             output.WriteLine("unknown button: " + name);
             return;
         }
-        if (!button.activeInHierarchy || !eventSystem.activeSelf)
+        if (!button.activeSelf || !button.transform.parent.gameObject.activeSelf || !eventSystem.activeSelf)
         {
             output.WriteLine("not on screen: " + name);
             return;

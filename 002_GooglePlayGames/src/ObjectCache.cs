@@ -1,11 +1,10 @@
-using System;
 using UnityEngine;
 
 /////////////////////////////////////////////////////////
 /// A pool of inactive copies of one prefab, handed out
 /// in turn by CacheManager
 /////////////////////////////////////////////////////////
-[Serializable]
+[System.Serializable]
 public class ObjectCache {
     //---------------------------
     //	Public Variables
@@ -27,7 +26,7 @@ public class ObjectCache {
         objects = new GameObject[cacheSize];
         for(int i = 0; i < cacheSize; ++i)
         {
-            objects[i] = UnityEngine.Object.Instantiate(prefab) as GameObject;
+            objects[i] = Object.Instantiate(prefab) as GameObject;
             objects[i].SetActive(false);
         }
     }
