@@ -401,7 +401,7 @@ public sealed class Session
     //---------------------------
     //	What the screen shows
     //---------------------------
-    static string F(float value) { return (Math.Round(value, 2) + 0.0).ToString("0.##", CultureInfo.InvariantCulture); }
+    static string F(float value) { return (Math.Round(value, 2, MidpointRounding.AwayFromZero) + 0.0).ToString("0.##", CultureInfo.InvariantCulture); }
     static string YesNo(bool value) { return value ? "yes" : "no"; }
 
     void Show()
