@@ -65,6 +65,13 @@ public sealed class Session
 
     public void Run(string line)
     {
+        try { Command(line); }
+        catch (ArgumentException e) { output.WriteLine(e.Message); }
+        if (!Engine.running) output.WriteLine("the game has quit");
+    }
+
+    void Command(string line)
+    {
         string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
         string rest = line.Trim().Substring(words[0].Length).Trim();
@@ -92,10 +99,14 @@ public sealed class Session
             case "show": Show(); break;
             default: output.WriteLine("unknown command: " + line.Trim()); break;
         }
-        if (!Engine.running) output.WriteLine("the game has quit");
     }
 
-    static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
+    static float Number(string text)
+    {
+        if (!float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out float number))
+            throw new ArgumentException("not a number: " + text);
+        return number;
+    }
 
     /// <summary>A tap reaches a button only while it shows and the event system is on.</summary>
     void Tap(string name)

@@ -336,5 +336,6 @@ public class JobTests
         Assert.Equal("unknown command: fly", Run("fly").Trim());
         Assert.Equal("unknown button: Fly", Run("tap Fly").Trim());
         Assert.Equal("no active object: Nobody", Run("touch Ship Nobody").Trim());
+        Assert.Equal("not a number: soon", Run("wait soon").Trim());
     }
 }
