@@ -17,7 +17,8 @@ namespace UnityEngine
         public static bool running { get; private set; }
 
         internal static void Add(GameObject go) { scene.Add(go); }
-        internal static List<GameObject> Scene() { return new List<GameObject>(scene); }
+        /// <summary>For look-ups only: whoever may add or remove objects while iterating takes a copy.</summary>
+        internal static List<GameObject> Scene() { return scene; }
 
         /// <summary>Starts the scene built so far: Awake and OnEnable for every active object.</summary>
         public static void Launch()
@@ -27,7 +28,7 @@ namespace UnityEngine
             Time.Restart();
             Random.Restart();
             Social.Active = null;
-            foreach (GameObject go in Scene())
+            foreach (GameObject go in scene.ToArray())
                 if (go.activeInHierarchy) Wake(go);
         }
 
@@ -51,7 +52,7 @@ namespace UnityEngine
         public static void Quit()
         {
             if (running)
-                foreach (GameObject go in Scene())
+                foreach (GameObject go in scene.ToArray())
                     foreach (Component c in go.components.ToArray())
                         if (c is MonoBehaviour) Call(c, "OnApplicationQuit", null);
             running = false;
