@@ -28,7 +28,7 @@ public sealed class Session
     readonly Dictionary<string, GameObject> buttons = new Dictionary<string, GameObject>();
     readonly List<AudioSource> sources = new List<AudioSource>();
     readonly List<ParticleSystem> effects = new List<ParticleSystem>();
-    GameObject eventSystem, ship, crashUI;
+    GameObject eventSystem, ship, crashUI, cleaner, asteroid, satelliteVisual;
     GameObject[] canvases, shipParts, shipEffects;
     Menu menu;
     MusicController music;
@@ -205,7 +205,7 @@ public sealed class Session
         camera.AddComponent<CameraController>().height = -4;
 
         // The cleaner follows the view and switches off what it touches, for the pools to use again.
-        GameObject cleaner = Make("Cleaner");
+        cleaner = Make("Cleaner");
         cleaner.AddComponent<Collider2D>();
         cleaner.AddComponent<SimpleFollow>().target = camera;
         cleaner.AddComponent<DisableOnTrigger>().triggerTag = "Cleanable";
@@ -234,7 +234,7 @@ public sealed class Session
         wreckagePrefab.AddComponent<Collider2D>();
         Sprite(wreckagePrefab, "Wreckage");
 
-        GameObject asteroid = Make("Asteroid", x: 4, y: 2990);
+        asteroid = Make("Asteroid", x: 4, y: 2990);
         Sprite(asteroid, "Asteroid");
         SimpleAsteroidRotation spin = asteroid.AddComponent<SimpleAsteroidRotation>();
         spin.rotationDirection = new Vector3(0, 0, 3);
@@ -263,9 +263,9 @@ public sealed class Session
         satellite.satelliteSpeed = 3;
         satellite.movementDirection = new Vector2(0, 1);
         satellite.numbers = new[] { new Sprite("2"), new Sprite("3"), new Sprite("4") };
-        GameObject visual = Make("SatelliteVisual", satelliteObject);
-        Sprite(visual, "Satellite").size = new Vector3(2, 2, 0);
-        SimpleRotate rotate = visual.AddComponent<SimpleRotate>();
+        satelliteVisual = Make("SatelliteVisual", satelliteObject);
+        Sprite(satelliteVisual, "Satellite").size = new Vector3(2, 2, 0);
+        SimpleRotate rotate = satelliteVisual.AddComponent<SimpleRotate>();
         rotate.rotationDir = new Vector3(0, 0, 1);
         rotate.rotationSpeed = 45;
         satellite.numberVisual = Make("SatelliteNumber", satelliteObject).AddComponent<SpriteRenderer>();
@@ -440,6 +440,9 @@ public sealed class Session
         lines.Add("ship effects: " + string.Join(" ", shipEffects.Where(e => e.activeSelf).Select(e => e.name)));
         lines.Add("multiplier: " + (ScoreManager.MultiplierIsActive ? "x2" : "x1"));
         lines.Add("camera y: " + F(Camera.main.transform.position.y));
+        lines.Add("background: asteroid turned " + F(asteroid.transform.localEulerAngles.z) + ", satellite turned " + F(satelliteVisual.transform.localEulerAngles.z)
+            + ", cleaner y " + F(cleaner.transform.position.y));
+        lines.Add("screen: " + (Screen.sleepTimeout == SleepTimeout.NeverSleep ? "kept awake" : "may sleep"));
         lines.Add("obstacles: " + string.Join(" ", GameObject.FindGameObjectsWithTag("Cleanable").Select(o => o.GetComponent<Obstacle>())
             .Select(o => "(x " + F(o.transform.position.x) + ", y " + F(o.transform.position.y) + ", gap " + F(o.rightBlock.transform.position.x - o.leftBlock.transform.position.x) + ")")));
         lines.Add("wreckage: " + string.Join(" ", GameObject.FindGameObjectsWithTag("Wreckage")
