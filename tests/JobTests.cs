@@ -224,6 +224,25 @@ public class JobTests
     }
 
     [Fact]
+    public void ASecondManagerWakingLeavesTheFirstInCharge()
+    {
+        new GameObject("Game").AddComponent<Game>();
+        new GameObject("ScoreManager").AddComponent<ScoreManager>();
+        new GameObject("TheGPSController").AddComponent<TheGPSController>();
+        GameObject caches = new GameObject("CacheManager");
+        caches.SetActive(false);
+        caches.AddComponent<CacheManager>().caches = new ObjectCache[0];
+        caches.SetActive(true);
+        Run("tap LogIn", "wait 0.5");
+        Assert.Equal("SignOut", Show("account button"));
+        Begin("TouchControls");
+        Assert.Equal("TouchInput", Show("controls"));
+        Run("touch Ship Gate", "touch Cleaner Obstacle(Clone)", "wait 0.1");
+        Assert.Equal("1 (shown)", Show("score"));
+        Assert.Equal(4, Show("obstacles").Split("(x").Length - 1);
+    }
+
+    [Fact]
     public void SignInSwapsTheButtonsAndARefusalBlocksThemUntilHidden()
     {
         Run("signin fail", "tap LogIn", "wait 0.5");

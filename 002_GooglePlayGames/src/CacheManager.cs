@@ -141,7 +141,7 @@ public class CacheManager : MonoBehaviour {
         }
         else
         {
-            Destroy(instance);
+            Destroy(this);
         }
     }
 

@@ -83,7 +83,7 @@ public class Game : MonoBehaviour {
 		if (instance == null) {
 			instance = this;
 		} else {
-			Destroy(instance);
+			Destroy(this);
 		}
 	}
 

@@ -172,7 +172,7 @@ public class ScoreManager : MonoBehaviour
         }
         else
         {
-            Destroy(instance);
+            Destroy(this);
         }
     }
 

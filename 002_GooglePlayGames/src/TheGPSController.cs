@@ -276,7 +276,7 @@ public class TheGPSController : MonoBehaviour
         }
         else
         {
-            Destroy(instance);
+            Destroy(this);
         }
     }
 
