@@ -218,7 +218,6 @@ public sealed class Session
         GameObject obstaclePrefab = Make("Obstacle", tag: "Cleanable", active: false);
         obstaclePrefab.AddComponent<Collider2D>();
         Obstacle obstacle = obstaclePrefab.AddComponent<Obstacle>();
-        obstacle.width = 0.05f;
         foreach (string side in new[] { "LeftBlock", "RightBlock" })
         {
             GameObject block = Make(side, obstaclePrefab, "Obstacle");

@@ -64,6 +64,8 @@ public class JobTests
         Assert.True(Number("ship", "y") < 3000);
         Assert.True(float.Parse(Show("camera y"), System.Globalization.CultureInfo.InvariantCulture) < 3000);
         Assert.Equal(4, Show("obstacles").Split("(x").Length - 1);
+        foreach (string x in Show("obstacles").Split("(x ").Skip(1))
+            Assert.InRange(float.Parse(x.Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), -8.7f, 8.7f);
         Assert.NotEqual("", Show("wreckage"));
         Assert.Equal("not on screen: Retry\n", Run("tap Retry").Replace("\r", ""));
     }

@@ -21,9 +21,9 @@ public class Obstacle : MonoBehaviour
 
     private void Update()
     {
-        // This is a per-frame offset, not an absolute one, so the drift depends on frame rate. The
-        // peak step is width/2.
-        float moveX = Mathf.Sin(Time.time * speed) * width / 2;
+        // A per-frame step scaled by deltaTime, so the obstacle sways about where it spawned. The
+        // peak speed is width/2 a second.
+        float moveX = Mathf.Sin(Time.time * speed) * width / 2 * Time.deltaTime;
         obstacle.transform.position = new Vector3(obstacle.transform.position.x + moveX, obstacle.transform.position.y, obstacle.transform.position.z);
     }
 
