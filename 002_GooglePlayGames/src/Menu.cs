@@ -130,7 +130,7 @@ public class Menu : MonoBehaviour {
 	/// Login Button behaviour.
 	/// </summary>
 	public void LogIn(){
-		if (errorMessage || TheGPSController.Checking) {
+		if (pressed || errorMessage || TheGPSController.Checking) {
 			return;
 		}
 
