@@ -41,7 +41,7 @@ public class MusicController : MonoBehaviour
         {
             // Dividing by duration makes t reach 1 after about duration seconds, scaled by
             // timeScale. At timeScale 0 the fade never finishes.
-            t += Time.deltaTime * (Time.timeScale / duration);
+            t += Time.deltaTime / duration;
             source.volume = Mathf.Lerp(from, to, t);
             yield return null;
         }

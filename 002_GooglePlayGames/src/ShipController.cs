@@ -241,9 +241,9 @@ public class ShipController : MonoBehaviour {
 		float t = 1;
 
 		while (t >= 0) {
-			// Scaling by timeScale / 0.75 makes the intro last about 0.75 seconds at normal time
-			// scale; a time scale of 0 would stall the loop.
-			t -= Time.deltaTime * (Time.timeScale / 0.75f);
+			// Dividing by 0.75 makes the intro last about 0.75 seconds at normal time scale; a time
+			// scale of 0 would stall the loop.
+			t -= Time.deltaTime / 0.75f;
 			// Moves the ship directly because Update returns early while canControl is false.
 			ShipMovement ();
 			yield return null;
