@@ -59,7 +59,7 @@ public class ScoreManager : MonoBehaviour
     {
         CheckScore();
         // Runs every frame so the doubled multiplier ends about one second after the last pickup.
-        MultiplierJotain();
+        CheckMultiplier();
     }
 
     public static void AddPoints(int amount)
@@ -130,7 +130,7 @@ public class ScoreManager : MonoBehaviour
         }
     }
 
-    private void MultiplierJotain()
+    private void CheckMultiplier()
     {
         if(multiplierActive && Time.time > multiplierTime)
         {
