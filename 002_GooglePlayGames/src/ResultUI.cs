@@ -95,7 +95,7 @@ public class ResultUI : MonoBehaviour {
 	/// Checks if new achievements are achieved.
 	/// </summary>
 	void CheckAchievements(){
-		if (ScoreManager.Score >= 99) {
+		if (ScoreManager.Score >= ScoreManager.MAX_SCORE) {
 			TheGPSController.UnlockAchievement ("99 Problems But This Game Aint One");
 		}
 

@@ -136,9 +136,8 @@ public class ShipController : MonoBehaviour {
 		Vector3 accelerationResult = Vector3.zero; 
 		float angle = 0;
 
-		// 57.29578 converts radians to degrees. The angle is the device tilt measured from
-		// upright, shifted by centreAngleOffset.
-		angle = Mathf.Atan2 (Input.acceleration.x, -Input.acceleration.y) * 57.29578f + centreAngleOffset;
+		// The angle is the device tilt measured from upright, shifted by centreAngleOffset.
+		angle = Mathf.Atan2 (Input.acceleration.x, -Input.acceleration.y) * Mathf.Rad2Deg + centreAngleOffset;
 		// Maps -50..50 degrees onto -1..1, clamped at the ends. For example, 25 degrees gives 0.75
 		// * 2 - 1 = 0.5.
 		float result = Mathf.InverseLerp (-50, 50, angle) * 2 - 1;
