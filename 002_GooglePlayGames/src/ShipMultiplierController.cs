@@ -12,10 +12,8 @@ public class ShipMultiplierController : MonoBehaviour {
 	public AudioClip multiplierActivationSound;
 
 	//Private variables
+	// Nothing reads trailTime, engineTrailFX or engineFlameFX.
 	float trailTime = 0.4f;
-	/// <summary>
-	/// trailTime and engineTrailFX are not read by any of the shown code.
-	/// </summary>
 	float multiplierTime;
 
 	AudioSource shipAudioSource;
